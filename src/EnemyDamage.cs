@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// Enabled on each enemy car with the car phase; nothing of it is called.
+public class EnemyDamage : MonoBehaviour
+{
+}

@@ -1,0 +1,3 @@
+// Stand in for GameSparks and Unity IAP, imported and unused.
+namespace GameSparks.Core { }
+namespace UnityEngine.Purchasing { }
