@@ -51,7 +51,7 @@ namespace ConsoliAdsUnity
 	{
 		public static readonly ConsoliAds Instance = new();
 		public readonly Dictionary<int, CAScene> Scenes = new();
-		public readonly HashSet<int> Failed = new();
+		public readonly List<int> Failed = new();
 
 		public void replaceAndLoadRTBAdNetworkInSceneList(RequestedAdType type, int index, CAScene scene, bool isFirstCall) => Scenes[index] = scene;
 		public void UpdateSceneFaildForRTB(RequestedAdType type, int index) => Failed.Add(index);

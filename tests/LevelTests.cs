@@ -10,7 +10,6 @@ using Xunit;
 
 public class LevelTests
 {
-	// With enemies 0, the car phase starts on the first frame.
 	static LevelController Start(bool mode2, int enemies = 3)
 	{
 		var level = Program.Layout(mode2);
@@ -121,11 +120,11 @@ public class LevelTests
 		Assert.Same(winner, ConsoliAds.Instance.Scenes[0]);
 		rtb.LoadAdNetworkFromAPI(1, 12, RequestedAdType.RewardedVideo, true, true);
 		RTBServer.Answer(null);
-		Assert.Contains(1, ConsoliAds.Instance.Failed);
 		// A request still in flight ignores a new one for its scene.
 		rtb.LoadAdNetworkFromAPI(0, 11, RequestedAdType.InterstitialAd, true, true);
 		rtb.LoadAdNetworkFromAPI(0, 11, RequestedAdType.InterstitialAd, true, true);
 		Assert.Single(RTBServer.Requests);
 		RTBServer.Answer(null);
+		Assert.Equal(new[] { 1, 0 }, ConsoliAds.Instance.Failed);
 	}
 }
