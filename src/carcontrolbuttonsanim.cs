@@ -7,14 +7,14 @@ public class carcontrolbuttonsanim : MonoBehaviour {
 		// handler returns the same axis to 0 over one second.
 		iTween.RotateTo (racebutton,iTween.Hash("x",45f,"time",1f));
 	}
-	public void raceup(GameObject raceup){
-		iTween.RotateTo (raceup,iTween.Hash("x",0f,"time",1f));
+	public void raceup(GameObject racebutton){
+		iTween.RotateTo (racebutton,iTween.Hash("x",0f,"time",1f));
 	}
-	public void breakdown(GameObject racebutton){
-		iTween.RotateTo (racebutton,iTween.Hash("x",30f,"time",1f));
+	public void breakdown(GameObject brakebutton){
+		iTween.RotateTo (brakebutton,iTween.Hash("x",30f,"time",1f));
 	}
-	public void breakup(GameObject raceup){
-		iTween.RotateTo (raceup,iTween.Hash("x",0f,"time",1f));
+	public void breakup(GameObject brakebutton){
+		iTween.RotateTo (brakebutton,iTween.Hash("x",0f,"time",1f));
 	}
 	public void leftbuttondown(GameObject leftbutton){
 		iTween.RotateTo (leftbutton,iTween.Hash("y",45f,"time",1f));

@@ -73,7 +73,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime => 1 / 32f; // exact in binary
+		public static float deltaTime => 1 / 32f;
 		public static float time { get; internal set; }
 	}
 
